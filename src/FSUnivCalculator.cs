@@ -4,7 +4,6 @@ using PVS;
 
 namespace FSFinder
 {
-	public enum CODON_STYLE{Met, Stop};
 
 	/// <summary>
 	/// file에서 Base[] 를 출력

@@ -547,7 +547,7 @@ namespace FSFinder
 			return FSModelType.Pattern;
 		}
 		public PatternModel(FSModelRelated related , string PatternString ,
-			string patternBaseChars , string[] exceptString)
+			string patternBaseChars , params string[] exceptString)
 		{
 			fsRelated = related;
 			setModel(PatternString , patternBaseChars , exceptString);

@@ -456,6 +456,7 @@ namespace FSFinder
 				this.Cursor=Cursors.WaitCursor;
 				FSUniv fs=new FSUniv(fileName, FSStatic.openMode, FSStatic.currentModels);
                 FormUnivModelFinder child = new FormUnivModelFinder(this, fs, fileName);
+                child.filename = fileName;
                 
 				this.Cursor=Cursors.Default;
 				child.Show();

@@ -569,6 +569,30 @@ namespace FSFinder
 			pictureBox1.Size = new Size(294,144);
 			pictureBox1.Refresh();
 		}
+
+		/// <summary>
+		/// Lists the active window's matches in fsu.Finded order, and in lbSelected those lying in
+		/// an overlap, with MiIdx pointing each of them back to its row in lbMainMatches; then
+		/// shows the codons of that window's selected region.
+		/// </summary>
+		public void setInfo()
+		{
+			FSUniv fsu = getCurruntFSUniv();
+			initialize();
+			if(fsu == null) return;
+			MiIdx = new int[fsu.Finded.Length];
+			for(int ii=0; ii<fsu.Finded.Length; ii++)
+			{
+				lbMainMatches.Items.Add(fsu.Finded[ii]);
+				if(fsu.Finded[ii].match.mInfo[fsu.Finded[ii].matchindex].inOverlap)
+				{
+					MiIdx[lbSelected.Items.Count] = ii;
+					lbSelected.Items.Add(fsu.Finded[ii]);
+				}
+			}
+			tbCount.Text = "Main matches: " + lbMainMatches.Items.Count + ", matches in overlaps: " + lbSelected.Items.Count;
+			showRegionResult(FSStatic.Active.start, FSStatic.Active.end);
+		}
 		
 		private void changeColor(Label selected, Label deSelected)
 		{

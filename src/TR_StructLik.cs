@@ -143,11 +143,12 @@ namespace FSFinder
 			// The left or right range is a span of indices into the next level, not base
 			// positions; following it level by level gives the linked candidates at the target
 			// level.
-			StemLoopBase sb = new StemLoopBase(matches[mainLevel][mainIndex].left);
+			StemLoopBase sb;
 
 
 			if (level < mainLevel)//왼쪽으로
 			{
+				sb = new StemLoopBase(matches[mainLevel][mainIndex].left);
 				for (int i = mainLevel - 1; i > level; i--)
 				{
 					sb.start = matches[i][sb.start].left.start;

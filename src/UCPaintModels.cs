@@ -487,6 +487,16 @@ namespace FSFinder
 				solidBrushes[i].Dispose();
 		}
 
+		/// <summary>
+		/// Mono's Refresh repaints only the direct children, so the picture, inside panel2, is
+		/// refreshed here for the panels that refresh this control after an edit.
+		/// </summary>
+		public override void Refresh()
+		{
+			base.Refresh();
+			pictureBox1.Refresh();
+		}
+
 		//========================  Event  ==================================//
 
 		private void pictureBox1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

@@ -7,6 +7,11 @@ using System.Threading;
 namespace FSFinder
 {
 	/// <summary>
+	/// Box kinds that drawBox takes; only LEFT and RIGHT draw an arrow.
+	/// </summary>
+	public enum ARROWTYPE { LEFT = 0, RIGHT = 1, BAR = 2 }
+
+	/// <summary>
 	/// Summary description for ucScrollBar.
 	/// </summary>
 	public class UCScrollBar : FSFinder.UCTrackBar

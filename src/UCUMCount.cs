@@ -36,7 +36,8 @@ namespace FSFinder
 		{
 			model = (CounterEditor)Model;
 			tbLength.Text = model.Range;
-			tbCountingModel.Lines = model.counters;
+			// Mono's TextBox throws on null Lines, which a new counting component has.
+			tbCountingModel.Lines = model.counters == null ? new string[0] : model.counters;
 		}
 		
 		#endregion

@@ -3,9 +3,9 @@ using PVS;
 using System.Xml.Serialization;
 
 namespace FSFinder {
-    public enum FrameType : byte { NUN = 0, MINUS1_FRAME = 1, ZERO_FRAME = 2, PLUS1_FRAME = 4, BOTH = MINUS1_FRAME | PLUS1_FRAME }
+    public enum FrameType : byte { NUN = 0, MINUS1_FRAME = 1, ZERO_FRAME = 2, PLUS1_FRAME = 4, BOTH = MINUS1_FRAME | PLUS1_FRAME, ORF_1 = MINUS1_FRAME, ORF_2 = ZERO_FRAME, ORF_3 = PLUS1_FRAME }
 
-    public enum FSModelRelated : byte { SINGLE = 0, PREV_RELATED = 1, NEXT_RELATED = 2 }
+    public enum FSModelRelated : byte { SINGLE = 0, PREV_RELATED = 1, NEXT_RELATED = 2, NUN = SINGLE }
 
     public enum RNAStrType : byte { NUN = 0, STEM = 1, PSEUDONOT = 2, STEM_AND_PSEUDONOT = STEM | PSEUDONOT }
 

@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+using FSFinder;
+using Xunit;
+
+public class MainWindowTests
+{
+	[Fact]
+	public void OpenDropsFilesThroughTheDialogAndListsTheMatch()
+	{
+		Form1 form = Ui.start();
+		try
+		{
+			Ui.drop(form, DialogResult.Cancel, Ui.Seqs + "d1.fasta");
+			Assert.Empty(form.MdiChildren);
+
+			Ui.drop(form, DialogResult.OK, Ui.Seqs + "d1.fasta", Ui.Seqs + "d1.gbk");
+			Assert.Equal(2, form.MdiChildren.Length);
+			foreach (FormUnivModelFinder child in form.MdiChildren)
+			{
+				Assert.Equal(600, child.fsu.getSeqLength());
+				Assert.StartsWith(Ui.Seqs + "d1.", child.filename);
+			}
+			Assert.Equal("d1", FSStatic.Active.getFileNameOnly().Substring(FSStatic.Active.getFileNameOnly().Length - 2));
+			Assert.StartsWith("153 - G GGA AAC", Ui.list("lbMainMatches").Items[0].ToString());
+			Assert.StartsWith("153 - ", Ui.list("lbSelected").Items[0].ToString());
+		}
+		finally { form.Dispose(); }
+	}
+
+	[Fact]
+	public void OpenRandomSequenceAsksItsSizeThenTheModels()
+	{
+		Form1 form = Ui.start();
+		try
+		{
+			Ui.answer<FormRandomSize>(d => d.tbSize.Text = "300", DialogResult.OK);
+			Ui.answer<FormSelectVirus>(null, DialogResult.OK);
+			Ui.click(form, "mnOpenRandom_Click");
+			Assert.Equal("Random sequence - 300", FSStatic.Active.Text);
+			Assert.Equal(300, FSStatic.Active.fsu.Bases.Length);
+		}
+		finally { form.Dispose(); }
+	}
+
+	[Fact]
+	public void ShowSequencePartShowsTheBasesFromTheGivenStart()
+	{
+		Form1 form = Ui.start();
+		try
+		{
+			Ui.drop(form, DialogResult.OK, Ui.Seqs + "d1.fasta");
+			Ui.answer<FormPartLength>(d => { d.tbGap.Text = "153"; d.tbLength.Text = "7"; }, DialogResult.OK);
+			Ui.click(FSStatic.Active, "menuItem1_Click");
+			FormErrorMessage shown = null;
+			foreach (Form f in Application.OpenForms)
+				if (f is FormErrorMessage) shown = (FormErrorMessage)f;
+			Assert.Equal("GGGAAAC", shown.richTextBox1.Text.Replace(" ", ""));
+			shown.Dispose();
+		}
+		finally { form.Dispose(); }
+	}
+}
