@@ -164,19 +164,21 @@ namespace FSFinder
 
             if (openmode != Openmode)
             {
+                // The new mode is set first, so the genes are found in it.
+                openmode = Openmode;
                 // When the new mode shares no strand flag with the old one, the sequence is
-                // reversed in place.
+                // reverse-complemented in place, as the file constructor does, and its codons
+                // are found again.
                 if ((rMode & Openmode) == 0)
                 {
-                    bases = BaseCss.getReverseSeq(this);
+                    bases = BaseCss.getReverseComplementSeq(this);
+                    findeSSCodon();
                 }
 
-                if ((mMode & Openmode) == 0)
+                if ((rMode & Openmode) == 0 || (mMode & Openmode) == 0)
                 {
                     findGene(fileName);
                 }
-
-                openmode = Openmode;
             }
 
             // The per-model caches are dropped so find() rebuilds the matches for the new models
@@ -419,7 +421,8 @@ namespace FSFinder
         /// </summary>
         protected bool hasCodon(StemLoopBase region, Codon[] codon, ref int sscIndex)
         {
-            while (sscIndex < codon.Length)
+            // A frame without such codons has a null array.
+            while (codon != null && sscIndex < codon.Length)
             {
                 if (region.start <= codon[sscIndex].index)// start
                 {
@@ -469,6 +472,8 @@ namespace FSFinder
         {
             Gene gene = this.curruntCodons().gene;
             Gene revGene = overlapFrame == FrameType.MINUS1_FRAME ? this.fsuCodon[M1Frame()].gene : this.fsuCodon[P1Frame()].gene;
+            // A frame without a stop codon has no gene regions, so no overlap.
+            if (gene.regions == null || revGene.regions == null) return;
 
             int gstart = 0;
             int sstart = 0;
@@ -519,8 +524,10 @@ namespace FSFinder
                                     idx++;
                                     break;
                                 }
-                                else if ((relation & (PosRelation.LEFT_OUT | PosRelation.RIGHT_OUT)) > 0)
+                                else if ((relation & PosRelation.RIGHT_OUT) > 0)
                                 {
+                                    // A match before the overlap is passed over; one after it
+                                    // ends the scan for this overlap.
                                     break;
                                 }
                             }

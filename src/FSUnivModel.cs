@@ -394,9 +394,8 @@ namespace FSFinder
 					int rest = 0;
 					int iMax = w;
 					for(p = 0 ; p < iMax ; p++)rest += isPsknotStem[p] ? 0 : 1;
-					// Fails when every stem before w is already used by a pseudoknot, even if
-					// pseudoknots were found.
-					if(rest == 0)return new MatchOrNot(modelBound , false);
+					// Fails only when neither a pseudoknot nor a free stem before w is left.
+					if(rest == 0 && tmpPseudoknot.count == 0)return new MatchOrNot(modelBound , false);
 					StemLoopBase[] ps = (StemLoopBase[])tmpPseudoknot.toArray();
 					// Pseudoknots come first, followed by the remaining stems that are not part of
 					// any pseudoknot.
@@ -447,7 +446,8 @@ namespace FSFinder
 			if(rleft > cpStart) cpStart = rleft;
 			
 			//middleIndexからleftへ,rightからright_endへ
-			if((mustExist.getPosRelation( cpStart ,  right - cpStart) & PosRelation.IN) > 0)return;
+			// A centre is skipped only when its whole span lies outside mustExist.
+			if((mustExist.getPosRelation( cpStart ,  right - cpStart) & (PosRelation.LEFT_OUT | PosRelation.RIGHT_OUT)) > 0)return;
 
 			bool isTarget = false;
 			for(int left=cpStart;left<= middleIndex;left++)

@@ -35,9 +35,8 @@ namespace PVS
             this.stemSize = slb.stemSize;
         }
         /// <summary>
-        /// Despite its name, this returns true as soon as one of sloop's stems lies fully left or
-        /// right of, or exactly equal to, one of this loop's stems. It returns false only when all
-        /// four pairs overlap partially or by nesting.
+        /// True when an arm of sloop shares bases with an arm of this loop (the two stems crush);
+        /// false when each arm of one lies apart from both arms of the other.
         /// </summary>
         public bool isCrushTo(StemLoopBase sloop)
         {
@@ -50,36 +49,40 @@ namespace PVS
                     FSFinder.PosRelation.LEFT_CROSS |
                     FSFinder.PosRelation.RIGHT_CROSS |
                     FSFinder.PosRelation.INNER |
-                    FSFinder.PosRelation.UPPER
+                    FSFinder.PosRelation.UPPER |
+                    FSFinder.PosRelation.EQUAL
                 ))
-                == 0)
+                != 0)
             { return true; }
             if ((openStem_peri.getPosRelation(sloop.clEnd(), sloop.end) &
                 (
                 FSFinder.PosRelation.LEFT_CROSS |
                 FSFinder.PosRelation.RIGHT_CROSS |
                 FSFinder.PosRelation.INNER |
-                FSFinder.PosRelation.UPPER
+                FSFinder.PosRelation.UPPER |
+                FSFinder.PosRelation.EQUAL
             ))
-                == 0)
+                != 0)
             { return true; }
             if ((closeStem_peri.getPosRelation(sloop.start, sloop.opEnd()) &
                 (
                 FSFinder.PosRelation.LEFT_CROSS |
                 FSFinder.PosRelation.RIGHT_CROSS |
                 FSFinder.PosRelation.INNER |
-                FSFinder.PosRelation.UPPER
+                FSFinder.PosRelation.UPPER |
+                FSFinder.PosRelation.EQUAL
             ))
-                == 0)
+                != 0)
             { return true; }
             if ((closeStem_peri.getPosRelation(sloop.clEnd(), sloop.end) &
                 (
                 FSFinder.PosRelation.LEFT_CROSS |
                 FSFinder.PosRelation.RIGHT_CROSS |
                 FSFinder.PosRelation.INNER |
-                FSFinder.PosRelation.UPPER
+                FSFinder.PosRelation.UPPER |
+                FSFinder.PosRelation.EQUAL
             ))
-                == 0)
+                != 0)
             { return true; }
             return false;
         }
