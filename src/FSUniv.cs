@@ -573,9 +573,9 @@ namespace FSFinder
                 fastaFile = fastaFile.Substring(0, fastaFile.Length - 4) + ".fasta";
             }
 
-            // A temporary FASTA file is written only when the name changed, and then deleted after
-            // the gene search.
-            bool saved = !fastaFile.Equals(filename);
+            // A temporary FASTA file is written when the name changed or the bases shown are the
+            // file's reverse complement, and then deleted after the gene search.
+            bool saved = !fastaFile.Equals(filename) || (openmode & OPEN_MODE.REVER_COMPLE) > 0;
             if (saved)
             {
                 fastaFile = SaveFiles.saveFastaFile(fastaFile, bases);
