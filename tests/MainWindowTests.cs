@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using FSFinder;
 using Xunit;
@@ -58,5 +59,35 @@ public class MainWindowTests
 			shown.Dispose();
 		}
 		finally { form.Dispose(); }
+	}
+}
+
+public class HelpTests
+{
+	[Fact]
+	public void HelpWithoutItsFileOpensThePageInTheBrowser()
+	{
+		// The README's browser stand-in, alone on PATH's front, and a TEMP without the help file.
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+		System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "sub"));
+		System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/IExplore"), System.IO.Path.Combine(dir, "IExplore"));
+		string path = Environment.GetEnvironmentVariable("PATH"), temp = Environment.GetEnvironmentVariable("TEMP");
+		Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+		Environment.SetEnvironmentVariable("TEMP", dir);
+		Form1 form = Ui.start();
+		try
+		{
+			Ui.click(form, "mnHelp_Click");
+			string log = System.IO.Path.Combine(dir, "IExplore.log");
+			for (int i = 0; i < 100 && !System.IO.File.Exists(log); i++) System.Threading.Thread.Sleep(50);
+			Assert.Equal("http://helpsite.example/fsfinder/help.htm", System.IO.File.ReadAllText(log).Trim());
+		}
+		finally
+		{
+			form.Dispose();
+			Environment.SetEnvironmentVariable("PATH", path);
+			Environment.SetEnvironmentVariable("TEMP", temp);
+			System.IO.Directory.Delete(dir, true);
+		}
 	}
 }
