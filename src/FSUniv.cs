@@ -557,7 +557,7 @@ namespace FSFinder
             }
 
             // With no file name or no usable signal, genes are predicted from a temporary file.
-            if(fileName == "" || !uSignal) {
+            if(String.IsNullOrEmpty(fileName) || !uSignal) {
                 fileName = "tmp.gbk";
             }
 

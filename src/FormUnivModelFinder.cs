@@ -97,17 +97,33 @@ namespace FSFinder
 			ucTBDrawRatio.scrollToRealValue((int)((csb.getComponentRatio() - .05f) * 200));
 		}
 
+		/// <summary>
+		/// Mono raises no MdiChildActivate in the parent when the user switches to another child
+		/// window or closes the last one, only Activated and Closed in the child, so the child
+		/// hands itself on, and takes itself back, from here too.
+		/// </summary>
+		protected override void OnActivated(EventArgs e)
+		{
+			base.OnActivated(e);
+			if(FSStatic.Active != this) FSStatic.Active = this;
+		}
+		protected override void OnClosed(EventArgs e)
+		{
+			base.OnClosed(e);
+			if(FSStatic.Active == this) FSStatic.Active = null;
+		}
+
 		// setting filename to filename: XXXXXXX.fst or XXXXXXX.FSU
 		public string getDirectory()
 		{
 			if(filename == null) return "";
-			// The result includes the trailing backslash, or is "" when the path has none.
-			return filename.Substring(0, filename.LastIndexOf("\\")+1);
+			// The result includes the trailing separator, or is "" when the path has none.
+			return filename.Substring(0, filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 		}
 		public string getFileNameOnly()
 		{
 			if(filename == null) return this.Text;
-			int indexslash = filename.LastIndexOf("\\");
+			int indexslash = filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 			int indexdot = filename.LastIndexOf(".");
 			// Gives the name with no folder and no extension. A path without a "." gives a
 			// negative length, and Substring throws.
@@ -532,9 +548,9 @@ namespace FSFinder
 			Form1 owner = FSStatic.owner;
 			// The random sequence keeps this sequence's length, open mode and a copy of its
 			// models, so the two windows can be compared.
-			FSUniv nfsu = new FSUniv(BaseCss.getRandomSeq(this.fsu.getSeqLength(), new Random(DateTime.Now.Millisecond)), this.fsu.Openmode, ModelManage.getCopy(this.fsu.Ums));
+			FSUniv nfsu = new FSUniv(BaseCss.getRandomSeq(this.fsu.Bases.Length, new Random(DateTime.Now.Millisecond)), this.fsu.Openmode, ModelManage.getCopy(this.fsu.Ums));
 			this.Cursor = Cursors.Default;
-			FormUnivModelFinder f = new FormUnivModelFinder(owner, nfsu, "Random fsuuence - " + nfsu.getSeqLength().ToString());
+			FormUnivModelFinder f = new FormUnivModelFinder(owner, nfsu, "Random sequence - " + nfsu.getSeqLength().ToString());
 			f.Show();
 		}
 		private void mnReverse_Click(object sender, System.EventArgs e)

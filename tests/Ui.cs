@@ -29,7 +29,7 @@ static class Ui
 	}
 
 	/// <summary>Answers the next dialog of type T once it shows: act on it, then close it with result.</summary>
-	public static void answer<T>(Action<T> act, DialogResult result) where T : Form
+	public static Timer answer<T>(Action<T> act, DialogResult result) where T : Form
 	{
 		Timer timer = new Timer();
 		timer.Interval = 50;
@@ -40,12 +40,13 @@ static class Ui
 				{
 					timer.Stop();
 					if (act != null) act((T)f);
-					f.DialogResult = result;
+					if (result != DialogResult.None) f.DialogResult = result;
 					return;
 				}
 			}
 		};
 		timer.Start();
+		return timer;
 	}
 
 	/// <summary>The main window as Program.Main makes it, shown.</summary>
@@ -69,5 +70,23 @@ static class Ui
 	public static ListBox list(string name)
 	{
 		return field<ListBox>(FSStatic.Info, name);
+	}
+
+	/// <summary>Clicks the button of a dialog that bears this text, as a file dialog's Save.</summary>
+	public static bool press(Control parent, string text)
+	{
+		foreach (Control c in parent.Controls)
+		{
+			if (c is Button && c.Text.Replace("&", "") == text) { ((Button)c).PerformClick(); return true; }
+			if (press(c, text)) return true;
+		}
+		return false;
+	}
+
+	/// <summary>A mouse event on a control as WinForms raises it.</summary>
+	public static void mouse(Control control, string handler, int x)
+	{
+		control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(control, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });
 	}
 }
