@@ -40,6 +40,8 @@ namespace FSFinder
 				else
 				{
 					Info.setInfo();
+					// The Selection details tab follows the new window's region too.
+					Info.showRegionResult(value.start, value.end);
 				}
 			}
 		}

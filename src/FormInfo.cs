@@ -572,8 +572,7 @@ namespace FSFinder
 
 		/// <summary>
 		/// Lists the active window's matches in fsu.Finded order, and in lbSelected those lying in
-		/// an overlap, with MiIdx pointing each of them back to its row in lbMainMatches; then
-		/// shows the codons of that window's selected region.
+		/// an overlap, with MiIdx pointing each of them back to its row in lbMainMatches.
 		/// </summary>
 		public void setInfo()
 		{
@@ -591,7 +590,6 @@ namespace FSFinder
 				}
 			}
 			tbCount.Text = "Main matches: " + lbMainMatches.Items.Count + ", matches in overlaps: " + lbSelected.Items.Count;
-			showRegionResult(FSStatic.Active.start, FSStatic.Active.end);
 		}
 		
 		private void changeColor(Label selected, Label deSelected)
