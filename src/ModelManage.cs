@@ -259,7 +259,7 @@ namespace FSFinder
         {
             ucml.lbModelList.Items.Clear();
             ume = new UnivModelEditor[0];
-            selectedModelIndex = -1;
+            selectUnivModel(-1);
         }
 
         public void deleteUnivMode()

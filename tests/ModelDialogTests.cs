@@ -40,6 +40,20 @@ public class ModelDialogTests
 	}
 
 	[Fact]
+	public void ClearEmptiesTheEditorAsDeletingTheLastModelDoes()
+	{
+		FormSelectVirus fsv = dialog(OPEN_MODE.Analysis);
+		UCPaintModels paint = fsv.ucUModel.ucPaint;
+		int onFirstBox = ((TextBox)paint.spacerTextBox[0]).Left - 10;
+		Ui.click(fsv.ucModelList, "btClear_Click");
+		Assert.Empty(paint.models);
+		Assert.Equal("", paint.tbName.Text);
+		Ui.mouse(paint, "pictureBox1_MouseUp", onFirstBox);
+		Assert.Null(FSStatic.mm.getSelectedModel());
+		fsv.Dispose();
+	}
+
+	[Fact]
 	public void EditorShowsEachComponentInItsPanelAndTakesEdits()
 	{
 		FormSelectVirus fsv = dialog(OPEN_MODE.Analysis);
