@@ -956,7 +956,9 @@ namespace FSFinder
 			PaintFSUniv.selectedFindedIndex = lbMainMatches.SelectedIndex;
 			
 			//change sentence indexing.
-			if(lbMainMatches.Focused || lbSelected.Focused)
+			// Only a selection the user makes in the lists scrolls. Under Mono a click selects the
+			// row before the list is focused, while the list already holds the mouse capture.
+			if(lbMainMatches.Focused || lbSelected.Focused || lbMainMatches.Capture || lbSelected.Capture)
 				selectedFUMF.csb.scrollToIndexFitMiddle(
 					selectedFUMF.fsu.Finded[lbMainMatches.SelectedIndex].mainMatch.bound.start);
 		}

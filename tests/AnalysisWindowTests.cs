@@ -173,6 +173,33 @@ public class AnalysisWindowTests : IDisposable
 		Assert.Equal(start, csb.getStartIndex());
 	}
 
+	/// <summary>A left click on a control, as the window system sends it.</summary>
+	static void click(Control control, int x, int y)
+	{
+		System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		foreach (int msg in new[] { 0x201, 0x202 })	// WM_LBUTTONDOWN, WM_LBUTTONUP
+			wndProc.Invoke(control, new object[] { Message.Create(control.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | x)) });
+	}
+
+	[Fact]
+	public void AClickOnAMatchScrollsTheWindowThereAndASelectionFromADragDoesNot()
+	{
+		UCScrollBar csb = child.csb;
+		csb.setRatio(csb.getComponentRatio() * 20);
+		Ui.field<TextBox>(child, "tbBaseNumber").Text = "580";
+		Ui.click(child, "btGo_Click");
+		int start = csb.getStartIndex();
+		Assert.True(start > 153);
+		ListBox list = Ui.list("lbMainMatches");
+		list.SelectedIndex = -1;
+		list.SelectedIndex = 0;	// as showMatchRegion selects it
+		Assert.Equal(start, csb.getStartIndex());
+		list.SelectedIndex = -1;
+		click(list, 10, 5);
+		Assert.Equal(0, list.SelectedIndex);
+		Assert.InRange(153, csb.getStartIndex(), csb.getEndIndex());
+	}
+
 	[Fact]
 	public void DetailsFollowTheActiveWindowAndTheSelectedMatch()
 	{
