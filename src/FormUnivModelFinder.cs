@@ -64,6 +64,23 @@ namespace FSFinder
 			this.fsu = FSU;			//FSUniv
 			this.Text = formName;		//formname=sequencename
 			csb.setContainer(pictureBox1, fsu.getSeqLength());
+			this.setModelMenus();
+			this.initializeSelection();	// when it open, is selected sequence of selectedIndex 
+			// Double buffering with user paint cuts flicker when the picture is redrawn on scroll
+			// and resize.
+			SetStyle(ControlStyles.DoubleBuffer | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+			// The track bar and ucTBDrawRatio_MouseDown share one mapping: ratio = value / 200 +
+			// 0.05. A component ratio of 0.30 gives (0.30 - 0.05) * 200 = 50, and 50 maps back to
+			// 0.30.
+			ucTBDrawRatio.scrollToRealValue((int)((csb.getComponentRatio() - .05f) * 200));
+		}
+
+		/// <summary>
+		/// Builds the Find submenus of the main and the context menu from fsu.Ums, with "Find all"
+		/// checked.
+		/// </summary>
+		private void setModelMenus()
+		{
 			mnModels = new MenuItem[fsu.Ums.Length + 1];
 			// Index 0 of both arrays is "Find all", so model k of fsu.Ums sits at index k + 1.
 			// mnModels_Click depends on this offset when it calls selectModel(i - 1).
@@ -87,14 +104,23 @@ namespace FSFinder
 			cmnModels[0].Checked = true;
 			cmnFindAll.MenuItems.Clear();
 			cmnFindAll.MenuItems.AddRange(cmnModels);
-			this.initializeSelection();	// when it open, is selected sequence of selectedIndex 
-			// Double buffering with user paint cuts flicker when the picture is redrawn on scroll
-			// and resize.
-			SetStyle(ControlStyles.DoubleBuffer | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
-			// The track bar and ucTBDrawRatio_MouseDown share one mapping: ratio = value / 200 +
-			// 0.05. A component ratio of 0.30 gives (0.30 - 0.05) * 200 = 50, and 50 maps back to
-			// 0.30.
-			ucTBDrawRatio.scrollToRealValue((int)((csb.getComponentRatio() - .05f) * 200));
+		}
+
+		/// <summary>
+		/// Mono copies this window's menu into the main menu bar once, and its copies follow
+		/// neither the check marks nor a new list of models, so the copy of the Find submenu is
+		/// filled again from mnModels. On Windows the main menu bar follows mnFindAll by itself.
+		/// </summary>
+		private void setMergedModelMenu()
+		{
+			if(this.MergedMenu == null) return;
+			foreach(MenuItem top in this.MergedMenu.MenuItems) {
+				if(top.MenuItems.Count <= mnFindAll.Index) continue;
+				MenuItem copy = top.MenuItems[mnFindAll.Index];
+				if(copy == mnFindAll || copy.Text != mnFindAll.Text) continue;
+				copy.MenuItems.Clear();
+				foreach(MenuItem item in mnModels) copy.MenuItems.Add(item.CloneMenu());
+			}
 		}
 
 		/// <summary>
@@ -535,6 +561,8 @@ namespace FSFinder
 			if(fsv.ShowDialog() == DialogResult.OK) {
 				this.Cursor = Cursors.WaitCursor;
 				this.fsu.reset(this.filename, fsv.getOpenMode(), mm.getModels());
+				this.setModelMenus();
+				this.setMergedModelMenu();
 				this.Cursor = Cursors.Default;
 				
 				FSStatic.Info.setInfo();
@@ -587,7 +615,9 @@ namespace FSFinder
 		private void mnMoveFrame_Click(object sender, System.EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			this.fsu.moveFrame(sender == mnMoveP1Frame || sender == cmnMoveP1Frame);
+			// Under Mono the main menu bar holds copies of this window's items, so the item is known
+			// by its text, which the copy shares.
+			this.fsu.moveFrame(((MenuItem)sender).Text == mnMoveP1Frame.Text);
 			FSStatic.Info.setInfo();
 			this.initializeSelection();
 			pictureBox1.Refresh();
@@ -636,8 +666,10 @@ namespace FSFinder
 		#region Model select MenuItem Click
 		private void mnModels_Click(object sender, EventArgs e)
 		{
+			// Known by its position, which a copy in Mono's merged main menu shares with the item.
+			int index = ((MenuItem)sender).Index;
 			for(int i = 0 ; i < mnModels.Length ; i++) {
-				if(sender == mnModels[i]) {
+				if(i == index) {
 					mnModels[i].Checked = true;
 					cmnModels[i].Checked = true;
 					// When i is 0 ("Find all"), this passes -1. Menu items at other indexes pass
@@ -651,6 +683,7 @@ namespace FSFinder
 					cmnModels[i].Checked = false;
 				}
 			}
+			setMergedModelMenu();
 			FSStatic.Info.setInfo();
 			initializeSelection();
 			pictureBox1.Refresh();

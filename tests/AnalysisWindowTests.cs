@@ -25,6 +25,22 @@ public class AnalysisWindowTests : IDisposable
 		return Ui.field<Label>(f, "label4").Text;
 	}
 
+	/// <summary>An item of the main menu bar as Mono shows it for f: a copy of f's own.</summary>
+	static MenuItem bar(FormUnivModelFinder f, string text)
+	{
+		foreach (MenuItem top in f.MergedMenu.MenuItems)
+			foreach (MenuItem item in top.MenuItems)
+				if (item.Text == text) return item;
+		return null;
+	}
+
+	static string[] texts(Menu menu)
+	{
+		string[] result = new string[menu.MenuItems.Count];
+		for (int i = 0; i < result.Length; i++) result[i] = menu.MenuItems[i].Text;
+		return result;
+	}
+
 	[Fact]
 	public void SaveResultInXmlWritesTheModelsAndTheSiteAndKeepsTheFrame()
 	{
@@ -82,6 +98,41 @@ public class AnalysisWindowTests : IDisposable
 		Assert.Single(Ui.list("lbMainMatches").Items);
 		Assert.Single(child.fsu.OvRegion.overlaps);
 		Assert.True(Ui.field<MenuItem[]>(child, "cmnModels")[0].Checked);
+	}
+
+	[Fact]
+	public void FindAndMoveToFrameWorkFromTheMainMenuBar()
+	{
+		Assert.NotSame(Ui.field<MenuItem>(child, "mnFindAll"), bar(child, "Find"));
+		bar(child, "Find").MenuItems[2].PerformClick();
+		Assert.Empty(child.fsu.Finded);
+		Assert.True(bar(child, "Find").MenuItems[2].Checked);
+		Assert.True(Ui.field<MenuItem[]>(child, "cmnModels")[2].Checked);
+		bar(child, "Find").MenuItems[0].PerformClick();
+		Assert.Single(child.fsu.Finded);
+		bar(child, "Move to frame +1").PerformClick();
+		Assert.Equal(2, child.fsu.ZeroFrameIndex);
+		bar(child, "Move to frame -1").PerformClick();
+		Assert.Equal(1, child.fsu.ZeroFrameIndex);
+	}
+
+	[Fact]
+	public void FindOptionBuildsBothFindMenusFromTheNewModels()
+	{
+		Ui.drop(form, DialogResult.OK, Ui.Seqs + "p2.fasta");
+		FormUnivModelFinder p2 = FSStatic.Active;
+		bar(p2, "Find").MenuItems[3].PerformClick();
+		Ui.answer<FormSelectVirus>(d => {
+			d.ucModelList.lbModelList.SelectedIndex = 1;
+			Ui.click(d.ucModelList, "btDelete_Click");
+		}, DialogResult.OK);
+		Ui.click(p2, "mnFindOption_Click");
+		string[] expected = { "Find all", "-1 frameshift signal", "+1 prokaryote frameshift signal" };
+		Assert.Equal(expected, texts(bar(p2, "Find")));
+		Assert.Equal(expected, texts(Ui.field<MenuItem>(p2, "cmnFindAll")));
+		Assert.True(bar(p2, "Find").MenuItems[0].Checked);
+		bar(p2, "Find").MenuItems[2].PerformClick();
+		Assert.Equal(301, Assert.Single(p2.fsu.Finded).getSortValue());
 	}
 
 	[Fact]
