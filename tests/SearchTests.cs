@@ -99,6 +99,19 @@ public class SearchTests
 	}
 
 	[Fact]
+	public void EveryResultInTheOverlapGetsItsGenesInTheReport()
+	{
+		// Two signals in d1's only overlap (99-252), at 109 and 153.
+		UnivModel um = new UnivModel("two signals", 0, FrameType.MINUS1_FRAME,
+			new FSUnivModel[] { new SignalModel(FSModelRelated.SINGLE, "CAGTGGG", "GGGAAAC") });
+		FSUniv fsu = new FSUniv(Ui.Seqs + "d1.fasta", OPEN_MODE.Analysis, um);
+		FSFinder_XML.FSXMLResult[] results = Array.FindAll(new FSFinder_XML.FSXMLReport(fsu).results, r => r.frame == 0);
+		Assert.Equal(new[] { 109, 153 }, Array.ConvertAll(results, r => r.commonSignal.startIndex));
+		foreach (FSFinder_XML.FSXMLResult r in results)
+			Assert.Equal(new[] { 0, 1, 250, -1, 99, 450 }, new[] { r.Overlap[0].frame, r.Overlap[0].start, r.Overlap[0].end, r.Overlap[1].frame, r.Overlap[1].start, r.Overlap[1].end });
+	}
+
+	[Fact]
 	public void ShortAndLongRandomSequencesOpen()
 	{
 		Random random = new Random(7);

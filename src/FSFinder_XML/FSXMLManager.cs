@@ -67,8 +67,8 @@ namespace FSFinder_XML
                     if (overlapList.count != 0)
                     {
                         // Steps the scan back so overlaps found for this result are rescanned for
-                        // the next one. With count 3 it moves back 1.
-                        overlapindex -= (overlapList.count - 2);
+                        // the next one. With count 3 (the pivot and two overlaps) it moves back 2.
+                        overlapindex -= (overlapList.count - 1);
                         _results[j].Overlap = (FSExtendedGene[])overlapList.toArray(typeof(FSExtendedGene));
                     }
                 }
