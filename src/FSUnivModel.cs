@@ -236,10 +236,10 @@ namespace FSFinder
 
 		public virtual void setSpacers(string spacerString)
 		{
-			// Unrelated models ignore spacers. A value with no "~" is a fixed spacer; otherwise
-			// the two ends are parsed and put in order, so "5~2" becomes 2~5. int.Parse throws on
-			// text that is not a number.
-			if(fsRelated == FSModelRelated.NUN||spacerString==null)return;
+			// Unrelated models and an empty spacer box leave the spacers as they are. A value with
+			// no "~" is a fixed spacer; otherwise the two ends are parsed and put in order, so
+			// "5~2" becomes 2~5. int.Parse throws on text that is not a number.
+			if(fsRelated == FSModelRelated.NUN||String.IsNullOrEmpty(spacerString))return;
 			
 			int index = spacerString.IndexOf("~");
 			if(index<0)

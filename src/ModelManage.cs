@@ -312,15 +312,9 @@ namespace FSFinder
                 return;
             }
 
+            // add keeps the pivot on the same model, and each spacer with its own model.
             ume.add(me, insertIndex);
             ucpm.models.Insert(insertIndex, me);
-
-            // An insert at or before the pivot moves the pivot up by one, so changePivot is called
-            // with the new position to keep it on the same model.
-            if (insertIndex <= ume.mainLevel)
-            {
-                changePivot(ume.mainLevel + 1);
-            }
 
             ucpm.setTextBox();
             selectModel(insertIndex);

@@ -69,10 +69,14 @@ namespace FSFinder {
                 overlapFrame |= FrameType.PLUS1_FRAME;
             // First pass counts valid components so the result array has exact length.
             int validatedModels = 0;
+            // The pivot's index in the result: each dropped component before it moves it down.
+            int pivot = this.mainLevel;
             for (int i = 0; i < models.Length; i++)
             {
                 if (models[i].isCorrectModel())
                     validatedModels++;
+                else if (i < mainLevel)
+                    pivot--;
             }
 
             FSUnivModel[] ums = new FSUnivModel[validatedModels];
@@ -82,8 +86,8 @@ namespace FSFinder {
                 if (models[i].isCorrectModel())
                 {
                     // Components before the pivot relate to the next component, those after to the
-                    // previous one; mainLevel is compared with the original index, so dropped
-                    // components do not shift it.
+                    // previous one; mainLevel is compared with the original index, and pivot gives
+                    // its place among the components kept.
                     if (i < mainLevel)
                         ums[validatedModels++] = this.models[i].getModel(FSModelRelated.NEXT_RELATED);
                     else
@@ -100,19 +104,23 @@ namespace FSFinder {
                 }
             }
 
-            return new UnivModel(this.name, this.mainLevel, overlapFrame, ums);
+            return new UnivModel(this.name, pivot, overlapFrame, ums);
         }
 
         #region add and delete.
         public void add(ModelEditor me, int insertIndex)
         {
+            // An insert at or before the pivot moves the pivot up by one, so it stays on the same
+            // model; the first model of an empty list becomes the pivot at 0.
+            if (insertIndex <= mainLevel && models.Length > 0)
+                this.mainLevel++;
             this.models = (ModelEditor[])ModelManage.insertArrayItem(this.models, new ModelEditor[models.Length + 1], me, insertIndex);
         }
         public void delete(int delIndex)
         {
-            // Only deleting the pivot itself moves mainLevel down, clamped at 0; deleting an
-            // earlier component leaves mainLevel unchanged, so it then names the next component.
-            if (delIndex == mainLevel)
+            // Deleting the pivot or an earlier component moves mainLevel down, clamped at 0, so an
+            // earlier delete leaves the pivot on the same model.
+            if (delIndex <= mainLevel)
             {
                 this.mainLevel--;
                 if (mainLevel < 0)

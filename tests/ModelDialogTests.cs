@@ -96,6 +96,20 @@ public class ModelDialogTests
 		Assert.Equal(new[] { "GGAG", "AGGA" }, ((SignalModel)model.models[3]).getSubscription());
 		Assert.Equal("2~6", model.models[3].getSpacerString());
 		Assert.Equal("edited", fsv.ucModelList.lbModelList.Items[0].ToString());
+
+		// The counter keeps its spacer when an empty pattern, left out of the search, goes
+		// before it, and the pivot stays on the pattern when that one is deleted.
+		((TextBox)ucum.ucPaint.spacerTextBox[0]).Text = "1~3";
+		Ui.field<ComboBox>(ucum, "comboBox1").SelectedIndex = 0;
+		FSStatic.mm.selectModel(0);
+		Ui.click(ucum, "btAddPrev_Click");
+		model = FSStatic.mm.getModels()[0];
+		Assert.Equal(4, model.models.Length);
+		Assert.Equal(FSModelRelated.SINGLE, model.models[model.mainLevel].fsRelated);
+		Assert.Equal(FSModelType.Pattern, model.models[model.mainLevel].getModelType());
+		Assert.Equal("1~3", model.models[0].getSpacerString());
+		Ui.click(ucum, "btDelete_Click");
+		Assert.Equal(1, FSStatic.mm.getModels()[0].mainLevel);
 		fsv.Dispose();
 	}
 
