@@ -14,8 +14,9 @@ namespace FSFinder
 			matches = Matches;
 		}
 		/// <summary>
-		/// For upstream relations the bound ends are swapped before sorting and swapped back
-		/// afterwards, so the bound is unchanged when this returns.
+		/// For upstream relations each match's bound ends are swapped before sorting and swapped
+		/// back afterwards, so the matches are sorted by their ends and their bounds are unchanged
+		/// when this returns.
 		/// </summary>
 		public void sortingAsRelation(FSModelRelated related)
 		{
@@ -23,9 +24,9 @@ namespace FSFinder
 			{
 				for(int i=0;i<matches.Length;i++)
 				{
-					int t=bound.start;
-					bound.start = bound.end;
-					bound.end = t;
+					int t=matches[i].bound.start;
+					matches[i].bound.start = matches[i].bound.end;
+					matches[i].bound.end = t;
 				}
 			}
 			Sort.sort(matches);
@@ -33,9 +34,9 @@ namespace FSFinder
 			{
 				for(int i=0;i<matches.Length;i++)
 				{
-					int t=bound.start;
-					bound.start = bound.end;
-					bound.end = t;
+					int t=matches[i].bound.start;
+					matches[i].bound.start = matches[i].bound.end;
+					matches[i].bound.end = t;
 				}
 			}
 		}
@@ -873,9 +874,8 @@ namespace FSFinder
 		public static bool isCorrectCountingString(string s)
 		{
 			string nonePattern=s.Replace(" " , "");
-			// Expected form is base, comparator, number, e.g. "G > 3"; s[0] is read before the
-			// spaces are removed.
-			if(BaseCss.getBase(char.ToUpper(s[0]))== Base.NODATA)
+			// Expected form is base, comparator, number, e.g. "G > 3"; spaces are left out.
+			if(BaseCss.getBase(char.ToUpper(nonePattern[0]))== Base.NODATA)
 				return false;
 			if(nonePattern[1] != '<' && nonePattern[1] != '>' && nonePattern[1] != '=')
 				return false;

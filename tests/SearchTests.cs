@@ -112,6 +112,25 @@ public class SearchTests
 	}
 
 	[Fact]
+	public void MatchesAfterTheirModelSortByTheirEndsAndListsStayWhole()
+	{
+		FSUnivMatch longer = new FSUnivMatch(new StemLoopBase(10, 50, 4));
+		FSUnivMatch shorter = new FSUnivMatch(new StemLoopBase(20, 30, 4));
+		MultiMatchs mm = new MultiMatchs(new StemLoopBase(1, 60, 0), new[] { longer, shorter });
+		mm.sortingAsRelation(FSModelRelated.PREV_RELATED);
+		Assert.Equal(new[] { shorter, longer }, mm.matches);
+		Assert.Equal(new[] { 10, 50, 20, 30 }, new[] { longer.bound.start, longer.bound.end, shorter.bound.start, shorter.bound.end });
+
+		List list = new List();
+		list.add(new StemLoopBase(1, 60, 0), new StemLoopBase(70, 90, 0));
+		Assert.Equal(2, list.toArray().Length);
+		int count = 0;
+		ListBase node = list.head;
+		while (list.foreachListItem(ref node)) count++;
+		Assert.Equal(2, count);
+	}
+
+	[Fact]
 	public void ShortAndLongRandomSequencesOpen()
 	{
 		Random random = new Random(7);

@@ -559,8 +559,8 @@ namespace PVS
         }
 
         /// <summary>
-        /// Every node must be a StemLoopBase. The copy built into backup re-links those same nodes
-        /// into a new list, so this list's chain is broken afterwards.
+        /// Every node must be a StemLoopBase. backup holds copies of the nodes, so this list's
+        /// chain stays as it is.
         /// </summary>
         public virtual Array toArray()
         {
@@ -575,7 +575,7 @@ namespace PVS
             }
             for (Int32 i = 0; i < idx; i++)
             {
-                backup.add((ListBase)(result[i]));
+                backup.add(new StemLoopBase(result[i]));
             }
             return result;
         }
