@@ -7,11 +7,12 @@ namespace FSFinder
     {
         public static UnivModelEditor[] loadModelFile(string fileName)
         {
-            TextReader fs = new StreamReader(fileName);
-            XmlSerializer serial = new XmlSerializer(typeof(FSUnivModelForXML));
-            FSUnivModelForXML fsumxml = (FSUnivModelForXML)serial.Deserialize(fs);
-            fs.Close();
-            return fsumxml.umes;
+            using (TextReader fs = new StreamReader(fileName))
+            {
+                XmlSerializer serial = new XmlSerializer(typeof(FSUnivModelForXML));
+                FSUnivModelForXML fsumxml = (FSUnivModelForXML)serial.Deserialize(fs);
+                return fsumxml.umes;
+            }
         }
         public static void saveModelFile(string fileName, UnivModelEditor[] ume)
         {

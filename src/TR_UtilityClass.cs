@@ -268,8 +268,9 @@ namespace FSFinder
 
 		public static string getRealSeq(FSUniv fsu, int codonTerm, StemLoopBase bound)
 		{
-			// The reading-frame phase of the bound counts from the zero-frame index.
-			int shift = (bound.start - fsu.ZeroFrameIndex) % codonTerm;
+			// The reading-frame phase of the bound counts from the zero-frame index, from 0 to
+			// codonTerm-1 also for a bound that starts before it.
+			int shift = ((bound.start - fsu.ZeroFrameIndex) % codonTerm + codonTerm) % codonTerm;
 			return getTermString(getRealSeq(fsu, bound), shift, codonTerm);
 		}
 

@@ -196,8 +196,7 @@ namespace FSFinder {
             if (pseudoknot)
                 type |= RNAStrType.PSEUDONOT;
             RNAStructureModel rsm = new RNAStructureModel(related, type);
-            // int.Parse throws on empty or non-numeric text, so every size field must hold a
-            // number before getModel is called.
+            // isCorrectModel has checked that every size field holds a number.
             rsm.stem1Max = int.Parse(stem1Max);
             rsm.stem2Max = int.Parse(stem2Max);
             rsm.pkLoop1Max = int.Parse(pkLoop1Max);
@@ -218,12 +217,17 @@ namespace FSFinder {
             return "nun";
         }
         /// <summary>
-        /// Valid only if at least one structure kind is chosen; size fields are not checked here.
+        /// Valid only if at least one structure kind is chosen and every size field that getModel
+        /// parses holds a number.
         /// </summary>
         public override bool isCorrectModel()
         {
             if(!this.stem && !this.pseudoknot)
                 return false;
+            int size;
+            foreach (string max in new string[] { stem1Max, stem2Max, pkLoop1Max, pkLoop2Max, pkLoop3Max })
+                if (!int.TryParse(max, out size))
+                    return false;
             return true;
         }
     }
@@ -367,7 +371,7 @@ namespace FSFinder {
         }
         public override FSUnivModel getModel(FSModelRelated related)
         {
-            // Range must parse as an int or this throws.
+            // isCorrectModel has checked that Range parses as an int.
             CounterModel cm = new CounterModel(related, int.Parse(this.Range), this.counters);
             cm.setSpacers(this.Spacer);
             return cm;
@@ -388,7 +392,8 @@ namespace FSFinder {
         }
         public override bool isCorrectModel()
         {
-            if (Range == null || Range == "")
+            int range;
+            if (!int.TryParse(Range, out range))
                 return false;
             if (counters == null || counters.Length == 0)
                 return false;

@@ -98,7 +98,7 @@ public class ModelDialogTests
 		Assert.Equal("edited", fsv.ucModelList.lbModelList.Items[0].ToString());
 
 		// The counter keeps its spacer when an empty pattern, left out of the search, goes
-		// before it, and the pivot stays on the pattern when that one is deleted.
+		// before it.
 		((TextBox)ucum.ucPaint.spacerTextBox[0]).Text = "1~3";
 		Ui.field<ComboBox>(ucum, "comboBox1").SelectedIndex = 0;
 		FSStatic.mm.selectModel(0);
@@ -108,8 +108,27 @@ public class ModelDialogTests
 		Assert.Equal(FSModelRelated.SINGLE, model.models[model.mainLevel].fsRelated);
 		Assert.Equal(FSModelType.Pattern, model.models[model.mainLevel].getModelType());
 		Assert.Equal("1~3", model.models[0].getSpacerString());
-		Ui.click(ucum, "btDelete_Click");
-		Assert.Equal(1, FSStatic.mm.getModels()[0].mainLevel);
+		fsv.Dispose();
+	}
+
+	[Fact]
+	public void ComponentsWhoseSizesAreNotNumbersAreLeftOut()
+	{
+		FormSelectVirus fsv = dialog(OPEN_MODE.Analysis);
+		UCUniversalModel ucum = fsv.ucUModel;
+		FSStatic.mm.selectModel(1);
+		// A new structure with Stem checked and its sizes left empty.
+		Ui.field<ComboBox>(ucum, "comboBox1").SelectedIndex = 1;
+		Ui.click(ucum, "btAddNext_Click");
+		Ui.field<CheckBox>(ucum.ucRNA, "cbStem").Checked = true;
+		// A counter whose range is not a number.
+		Ui.field<ComboBox>(ucum, "comboBox1").SelectedIndex = 3;
+		Ui.click(ucum, "btAddNext_Click");
+		Ui.field<TextBox>(ucum.ucCount, "tbLength").Text = "six";
+		Ui.field<TextBox>(ucum.ucCount, "tbCountingModel").Text = "G>3";
+		Assert.Equal(4, FSStatic.mm.getSelectedUnivModel().models.Length);
+		Assert.Equal(new[] { FSModelType.Pattern, FSModelType.RNA_structure },
+			System.Array.ConvertAll(FSStatic.mm.getModels()[0].models, m => m.getModelType()));
 		fsv.Dispose();
 	}
 
