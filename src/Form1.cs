@@ -469,9 +469,13 @@ namespace FSFinder
 			if(frs.ShowDialog ()==DialogResult.OK)
 			{
 				this.Cursor=Cursors.WaitCursor;
-				// The size text is parsed without a check; non-numeric or overflowing input throws
-				// FormatException or OverflowException here.
-				int size=int.Parse(frs.tbSize.Text);
+				// A size that is not a number or too big for an int opens nothing.
+				int size;
+				if(!int.TryParse(frs.tbSize.Text, out size))
+				{
+					this.Cursor=Cursors.Default;
+					return;
+				}
 
 				ModelManage mm=new ModelManage(FSStatic.currentModels);
 				FormSelectVirus fsv=new FormSelectVirus(this, mm, FSStatic.openMode);

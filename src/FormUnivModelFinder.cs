@@ -711,9 +711,11 @@ namespace FSFinder
 			fpl.tbGap.Text = "";
 			fpl.tbLength.Text = "";
 			if(fpl.ShowDialog() == DialogResult.OK) {
-				// Int32.Parse throws on empty or non-numeric input in the dialog.
-				int start = Int32.Parse(fpl.tbGap.Text);
-				int length = Int32.Parse(fpl.tbLength.Text);
+				// Empty or non-numeric input in the dialog, or a part that runs off the sequence,
+				// shows nothing.
+				int start, length;
+				if(!Int32.TryParse(fpl.tbGap.Text, out start) || !Int32.TryParse(fpl.tbLength.Text, out length)) return;
+				if(start < 0 || length > fsu.Bases.Length - start) return;
 				FormErrorMessage fem = new FormErrorMessage();
 				fem.richTextBox1.Text = BaseCss.getRealSeq(fsu.Bases, start, length);
 				fem.Show();
@@ -728,13 +730,14 @@ namespace FSFinder
 		}
 		private void btGo_Click(object sender, System.EventArgs e)
 		{
-			// Only plain digits are accepted, so signs and spaces are rejected. Int32.Parse can
-			// still throw when the number is too big for an int.
+			// Only plain digits are accepted, so signs and spaces are rejected, and so is a number
+			// too big for an int or written in digits that Int32.Parse doesn't read.
 			if(tbBaseNumber.Text == "") return;
 			for(int i = 0 ; i < tbBaseNumber.Text.Length; i++) {
 				if(!Char.IsNumber(tbBaseNumber.Text[i])) return;
 			}
-			csb.scrollToIndexFitMiddle(Int32.Parse(tbBaseNumber.Text));
+			int index;
+			if(Int32.TryParse(tbBaseNumber.Text, out index)) csb.scrollToIndexFitMiddle(index);
 		}
 		#endregion
 

@@ -39,6 +39,12 @@ public class MainWindowTests
 			Ui.click(form, "mnOpenRandom_Click");
 			Assert.Equal("Random sequence - 300", FSStatic.Active.Text);
 			Assert.Equal(300, FSStatic.Active.fsu.Bases.Length);
+
+			// A size that is not a number opens nothing and leaves the cursor as it was.
+			Ui.answer<FormRandomSize>(d => d.tbSize.Text = "3OO", DialogResult.OK);
+			Ui.click(form, "mnOpenRandom_Click");
+			Assert.Single(form.MdiChildren);
+			Assert.Equal(Cursors.Default, form.Cursor);
 		}
 		finally { form.Dispose(); }
 	}
@@ -57,6 +63,15 @@ public class MainWindowTests
 				if (f is FormErrorMessage) shown = (FormErrorMessage)f;
 			Assert.Equal("GGGAAAC", shown.richTextBox1.Text.Replace(" ", ""));
 			shown.Dispose();
+
+			// An empty field, or a part past the end, shows nothing.
+			foreach (string[] part in new[] { new[] { "", "7" }, new[] { "590", "20" } })
+			{
+				Ui.answer<FormPartLength>(d => { d.tbGap.Text = part[0]; d.tbLength.Text = part[1]; }, DialogResult.OK);
+				Ui.click(FSStatic.Active, "menuItem1_Click");
+				foreach (Form f in Application.OpenForms)
+					Assert.False(f is FormErrorMessage);
+			}
 		}
 		finally { form.Dispose(); }
 	}
