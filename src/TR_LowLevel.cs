@@ -266,13 +266,13 @@ namespace FSFinder
 			for (int i = findedSIndex; i < finded.Length; i++)
 			{
 				int findedModel = finded[i].modelIndex;
+				// Stops at the first match past the view's end index; matches are taken as sorted
+				// by sort value.
+				if (finded[i].getSortValue() > end) break;
 				// max keeps the highest model index seen, so row boxes and labels M1..M(max+1) are
 				// drawn only for models that appear in view.
 				max = max < findedModel ? findedModel : max;
 				int findedStart = csb.getDrawPosition(finded[i].getSortValue());
-				// Compares a pixel position with the end index from the scroll bar; matches are
-				// taken as sorted by sort value.
-				if (findedStart > end) break;
 
 				int findedEnd = csb.getDrawPosition(finded[i].getSortValue());
 				// Start and end come from the same sort value, so this widens the mark to at least

@@ -224,6 +224,29 @@ public class AnalysisWindowTests : IDisposable
 		Assert.Equal(start, csb.getStartIndex());
 	}
 
+	[Fact]
+	public void ZoomedInTheMatchesInViewAreDrawnWithTheRowsOfTheirModelsOnly()
+	{
+		// The first model matches at 30, the second at 153, past the view.
+		FSUniv fsu = new FSUniv(Ui.Seqs + "d1.fasta", OPEN_MODE.Analysis,
+			new UnivModel("at 30", 0, FrameType.MINUS1_FRAME, new FSUnivModel[] { new SignalModel(FSModelRelated.SINGLE, "TCGAACT") }),
+			new UnivModel("at 153", 0, FrameType.MINUS1_FRAME, new FSUnivModel[] { new SignalModel(FSModelRelated.SINGLE, "GGGAAAC") }));
+		FormUnivModelFinder f = new FormUnivModelFinder(form, fsu, "two models");
+		f.Show();
+		f.csb.setRatio(5);
+		Ui.field<TextBox>(f, "tbBaseNumber").Text = "1";
+		Ui.click(f, "btGo_Click");
+		Assert.InRange(f.csb.getEndIndex(), 31, 152);
+		using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(f.csb.container.Width, 200))
+		{
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+				PaintFSUniv.paintAll(g, f.csb, fsu, 0, 0);
+			int row = f.csb.hGap + f.csb.vGap * 3 + 15;
+			Assert.NotEqual(System.Drawing.Color.White.ToArgb(), b.GetPixel(f.csb.getDrawPosition(30), row).ToArgb());
+			Assert.Equal(System.Drawing.Color.White.ToArgb(), b.GetPixel(f.csb.hGap + 5, row + 15).ToArgb());
+		}
+	}
+
 	/// <summary>A left click on a control, as the window system sends it.</summary>
 	static void click(Control control, int x, int y)
 	{
