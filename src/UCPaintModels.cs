@@ -206,9 +206,10 @@ namespace FSFinder
 
 		private void mainRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// Radio button i stands for model i, so the index found here is the new pivot.
+			// Radio button i stands for model i, so the index found here is the new pivot. The
+			// button that is unchecked raises this too, and is passed over.
 			for(int i = 0; i < models.Count; i++)
-				if(sender == mainRadioButton[i]){
+				if(sender == mainRadioButton[i] && ((RadioButton)sender).Checked){
 					FSStatic.mm.changePivot(i);
 				}
 		}

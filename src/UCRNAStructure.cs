@@ -203,14 +203,13 @@ namespace FSFinder
 			model = (RNAStructureEditor) Model;
 			cbStem.Checked = model.stem;
 			cbPseudoknot.Checked = model.pseudoknot;
-			if(cbPseudoknot.Checked)
-			{
-				tbPKL1.Text = model.pkLoop1Max;
-				tbPKL2.Text = model.pkLoop2Max;
-				tbPKL3.Text = model.pkLoop3Max;
-				tbPKS1.Text = model.stem1Max;
-				tbPKS2.Text = model.stem2Max;
-			}
+			tbSLL.Text = model.loopMax;
+			tbSLS.Text = model.stemMax;
+			tbPKL1.Text = model.pkLoop1Max;
+			tbPKL2.Text = model.pkLoop2Max;
+			tbPKL3.Text = model.pkLoop3Max;
+			tbPKS1.Text = model.stem1Max;
+			tbPKS2.Text = model.stem2Max;
 		}
 		
 		#endregion
@@ -238,6 +237,14 @@ namespace FSFinder
 
 		private void tb_TextChanged(object sender, EventArgs e)
 		{
+			if(sender == tbSLL)
+			{
+				model.loopMax = tbSLL.Text;
+			}
+			if(sender == tbSLS)
+			{
+				model.stemMax = tbSLS.Text;
+			}
 			if(sender == tbPKL1)
 			{
 				model.pkLoop1Max = tbPKL1.Text;

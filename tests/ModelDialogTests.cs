@@ -69,6 +69,9 @@ public class ModelDialogTests
 		Assert.Same(FSStatic.mm.getSelectedModel(), ucum.ucRNA.model);
 		Ui.field<TextBox>(ucum.ucRNA, "tbPKS1").Text = "12";
 		Assert.Equal("12", ucum.ucRNA.model.stem1Max);
+		Ui.field<TextBox>(ucum.ucRNA, "tbSLL").Text = "20";
+		Ui.field<TextBox>(ucum.ucRNA, "tbSLS").Text = "9";
+		Assert.Equal(new[] { "20", "9" }, new[] { ucum.ucRNA.model.loopMax, ucum.ucRNA.model.stemMax });
 
 		// A signal component added after the structure, edited, then given a spacer.
 		Ui.field<ComboBox>(ucum, "comboBox1").SelectedIndex = 2;
