@@ -54,6 +54,16 @@ namespace FSFinder
 			resetScrollBar(getStartIndex());
 			Refresh();
 		}
+		/// <summary>
+		/// The track bar's own size handling puts the position back to 0, before and after the
+		/// handler above, so the start index shown before the resize is kept here and shown again.
+		/// </summary>
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			int startIndex = getStartIndex();
+			base.OnSizeChanged(e);
+			resetScrollBar(startIndex);
+		}
 		#endregion
 		
 

@@ -60,7 +60,7 @@ namespace FSFinder
 		/// <summary>
 		/// if true, overlap small changing is unavailable
 		/// </summary>
-		public bool isSmallChageDown = false;
+		public volatile bool isSmallChageDown = false;
 
 		/// <summary>
 		/// if true, move to positive direction, else negative direction
@@ -325,14 +325,15 @@ namespace FSFinder
 		}
 
 		/// <summary>
-		/// isSmallChageDown is true, recursive smallRoll
+		/// isSmallChageDown is true, recursive smallRoll. It runs on its own thread, so each step
+		/// is made on the control's thread.
 		/// </summary>
 		protected void moveSmall(){
 
 			//¿øÈÞ¿ë Äڵ嵵 ±»ÀÌ MouseDown, MouseUp¿¡¼­ Ã³¸®ÇÒ ÇÊ¿ä¾ø´Ù.
 			while(this.isSmallChageDown){
 				Thread.Sleep(20);
-				this.scrollSmall(this.movePositive);
+				this.Invoke(new MethodInvoker(delegate { this.scrollSmall(this.movePositive); }));
 			}
 		}
 

@@ -222,6 +222,10 @@ public class AnalysisWindowTests : IDisposable
 		box.Text = "12a";
 		Ui.click(child, "btGo_Click");
 		Assert.Equal(start, csb.getStartIndex());
+
+		// A wider window keeps the view where it was.
+		child.Width += 100;
+		Assert.InRange(csb.getStartIndex(), start - 1, start + 1);
 	}
 
 	[Fact]
