@@ -893,6 +893,7 @@ namespace FSFinder
 
 			for(int ii=0; ii<brush.Length; ii++)
 				brush[ii].Dispose();
+			pen.Dispose();
 			fontTitle.Dispose();
 			fontSmall.Dispose();
 		}

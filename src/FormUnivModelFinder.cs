@@ -659,7 +659,7 @@ namespace FSFinder
 				this.end = this.csb.getIndex(e.X);
 				this.label4.Text = "start: " + this.start.ToString() + ", end: " + this.end.ToString();
 				PaintFSUniv pfsu = new PaintFSUniv(this.csb, this.fsu, this.start, this.end);
-				pfsu.paintRegion(this.pictureBox1.CreateGraphics());
+				using(Graphics g = this.pictureBox1.CreateGraphics()) pfsu.paintRegion(g);
 			}
 		}
 		#endregion
@@ -757,6 +757,8 @@ namespace FSFinder
 			g.DrawString("Stop codon line", font, brush, x + 87, y + 3);
 			startPen.Dispose();
 			stopPen.Dispose();
+			font.Dispose();
+			brush.Dispose();
 		}
 		private void groupBox1_Resize(object sender, EventArgs e)
 		{

@@ -40,6 +40,8 @@ namespace FSFinder
 			stringFont.Dispose();
 			outLine.Dispose();
 			brush.Dispose();
+			penOrange.Dispose();
+			penBlue.Dispose();
 		}
 		void paintSNSCodons(Graphics g, Font stringFont, Pen outLine, SolidBrush brush)
 		{
@@ -65,6 +67,8 @@ namespace FSFinder
 				drawCodonLine(g, ssCodon.startCodons, penOrange, middle, bottom);
 				top += vGap;
 			}
+			penOrange.Dispose();
+			penBlue.Dispose();
 		}
 		void drawCodonLine(Graphics g, Codon[] codon, Pen pen, int top, int bottom)
 		{
@@ -125,6 +129,7 @@ namespace FSFinder
 				}
 				i += interval;
 			}
+            p.Dispose();
             penOrange.Dispose();
             penBlue.Dispose();
 		}
@@ -222,15 +227,15 @@ namespace FSFinder
 			int vOffset = hGap + vGap * 3 + 5;
 
 
-			Pen outLine = new Pen(Color.Black, 1);
-			Pen eraser = new Pen(Color.White, 5);
-
 			int drawStart = csb.getDrawPosition(start);
 			int drawEnd = csb.getDrawPosition(end);
 
 			// The selected span is skipped when it falls wholly into the left or right margin.
 			if (drawEnd < hGap) return;
 			if (drawStart > csb.container.Width - hGap) return;
+
+			Pen outLine = new Pen(Color.Black, 1);
+			Pen eraser = new Pen(Color.White, 5);
             
 			// A 5-pixel white line clears the band first so the span line does not mix with what
 			// was drawn under it.
@@ -238,11 +243,16 @@ namespace FSFinder
 			g.DrawLine(outLine, drawStart, vOffset, drawEnd, vOffset);
 			g.DrawLine(outLine, drawStart, vOffset - 2, drawStart, vOffset + 2);
 			g.DrawLine(outLine, drawEnd, vOffset - 2, drawEnd, vOffset + 2);
+			outLine.Dispose();
+			eraser.Dispose();
 		}
 		void paintFinded(Graphics g)
 		{
 			int hGap = csb.hGap;
 			int vGap = csb.vGap;
+			ModelNMatch[] finded = fsu.Finded;
+			if (finded == null) return;
+			if (finded.Length == 0) return;
 			Pen[] pens = new Pen[4];
 			pens[0] = new Pen(Color.Black, 10);
 			pens[1] = new Pen(Color.DeepPink, 10);
@@ -256,10 +266,6 @@ namespace FSFinder
 			int end = csb.getEndIndex();
 			int containerWidth = csb.getContainerWidth();
 			if (csb.realMax == 0) containerWidth = csb.getComponentWidth();
-
-			ModelNMatch[] finded = fsu.Finded;
-			if (finded == null) return;
-			if (finded.Length == 0) return;
 
 			int findedSIndex = FindArrIndex.getIndexOfArray(csb.getStartIndex(), finded);
 			int max = 0;
@@ -448,9 +454,8 @@ namespace FSFinder
 				p *= 10;
 			}
 			int i = (int)(f + 0.5);
-			// f is at least 1 after the loop whenever ratio is positive, so the interval is never
-			// zero in that case.
-			if (f != 0) p *= i;
+			// f rounds to 0 when ratio is over 200; the interval then stays p, so it is never zero.
+			if (i != 0) p *= i;
 			interval = p;
 		}
 

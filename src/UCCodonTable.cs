@@ -136,6 +136,8 @@ namespace FSFinder
 				brushes[i].Dispose();
 			}
 			blackpen.Dispose();
+			f.Dispose();
+			ft.Dispose();
 		}
 	}
 }

@@ -422,7 +422,8 @@ namespace FSFinder
 					g.DrawString(".", font, solidbrush, x + re.Width/2, y + re.Height + 2);
 				}
 
-				g.DrawString(modelEditor.getSubscription(), font, solidbrush, re, new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.LineLimit));
+				using(StringFormat sf = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.LineLimit))
+					g.DrawString(modelEditor.getSubscription(), font, solidbrush, re, sf);
 			
 				if(fsModelType == FSModelType.Pattern)
 				{

@@ -337,7 +337,7 @@ namespace FSFinder
 		{
 			int startIndex = getStartIndex();
 			int index = startIndex/interval();
-			if(startIndex!=interval())
+			if(startIndex%interval()!=0)
 				index++;
 			return index * interval();
 		}
